@@ -1,0 +1,80 @@
+using UnityEngine;
+
+public class eventTouch : MonoBehaviour {
+
+    public GameObject plumeObject;
+    public GameObject bird;
+    private GameObject myNewPlume;
+    private float largeurCollision;
+    private int largeur;
+    private int hauteur;
+    private float echelle;
+    private Camera myCamera;
+    private ScenarioGame scenarioGame;
+    private ManageSound manageSound;
+    private bool addPlume = true;
+
+    // Use this for initialization
+    void Start () {
+        addPlume = true;
+        myCamera = Camera.main;
+        scenarioGame = GameObject.Find("Scenario").GetComponent<ScenarioGame>();
+        manageSound = GameObject.Find("Sound").GetComponent<ManageSound>();
+    }
+
+    // Update is called once per frame
+    void Update () {
+   
+        if (!addPlume)
+        {
+            if (myCamera.transform.position.x + (myCamera.orthographicSize * 1.5) / 2 < transform.position.x +bird.transform.position.x || myCamera.transform.position.x - (myCamera.orthographicSize*1.5) / 2 > transform.position.x + bird.transform.position.x)
+            {
+                addPlume = true;
+                scenarioGame = GameObject.Find("Scenario").GetComponent<ScenarioGame>();
+                scenarioGame.setPlumeVisible(true);               
+            }
+        }
+		if(Input.touchCount>0 || Input.anyKey){//si on touche l'écran
+            
+            if (addPlume)
+            {
+                addPlume = false;
+                largeur = Screen.width;
+                hauteur = Screen.height;
+
+                echelle = 7;
+                float ratio = (hauteur * 1f) / (largeur * 1f);
+                if (ratio >= 1.7){
+                    echelle = 6.3f;
+                    largeurCollision = 1;
+                }
+                if (ratio < 1.7 && ratio >= 1.6)
+                {
+                    echelle = 7;
+                    largeurCollision = 1;
+                }
+                if (ratio < 1.6 && ratio >= 1.34)
+                {
+                    echelle = 7;
+                    largeurCollision = 1;
+                }
+                if (ratio < 1.34)
+                {
+                    echelle = 7;
+                    largeurCollision = 2.3f;
+                }
+
+                Vector3 temp = new Vector3(bird.transform.position.x,bird.transform.position.y, bird.transform.position.z);
+                myNewPlume = Instantiate(plumeObject,temp,Quaternion.identity) as GameObject;
+
+                BoxCollider2D myCollider = myNewPlume.GetComponent<BoxCollider2D>();
+                Vector2 temp2 = new Vector2(largeurCollision,5.6f);
+                myCollider.size = temp2;
+
+                scenarioGame.setPlumeVisible(false);
+                manageSound.activeEffectPlume();
+            }
+
+		}
+	}
+}

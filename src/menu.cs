@@ -1,0 +1,22 @@
+using UnityEngine.SceneManagement;
+using UnityEngine;
+using UnityEngine.UI;
+
+
+public class menu : MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+
+       
+    }
+
+	// Update is called once per frame
+	void Update () {
+		
+	}
+
+    public void SetLevel(int index){
+        SceneManager.LoadScene(index);
+    }
+}
