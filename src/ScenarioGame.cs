@@ -244,7 +244,7 @@ public class ScenarioGame : MonoBehaviour {
         manageSound.activeEffectFailed();
 
         backgroundGameOverPanel.SetActive(true);
-        // Pauses time-based play. SetTryAgain and NextLevel set it back to 1.
+        // Pauses time-based play. SetTryAgain, NextLevel and ReturnApplication.Return set it back to 1.
         Time.timeScale = 0;
 
         // The level is saved above before InitLevel resets it, so the game-over screen sees the
