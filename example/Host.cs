@@ -82,7 +82,7 @@ public static class Host
         if (background) s.AppendLine($"background: {background.sprite?.name}");
         var bird = Object.FindObjectOfType<birdMove>();
         if (bird) s.AppendLine($"bird: x {bird.transform.position.x:0} y {bird.transform.position.y:0}, flying {(bird.isDirectionRight ? "right" : "left")}");
-        var columns = Object.FindObjectsOfType<candy>().GroupBy(c => c.transform.position.x).OrderBy(g => g.Key);
+        var columns = Object.FindObjectsOfType<candy>().GroupBy(c => c.transform.position.x).OrderBy(g => g.Key).ToList();
         if (bird) s.AppendLine($"sweets: {columns.Sum(g => g.Count())} left; columns x:height " + string.Join(" ", columns.Select(g => $"{g.Key:0}:{g.Count()}")));
         foreach (var feather in Object.FindObjectsOfType<plume>()) s.AppendLine($"feather: x {feather.transform.position.x:0} y {feather.transform.position.y:0}");
         var music = GameObject.Find("UI_scene1")?.GetComponent<AudioSource>();

@@ -56,11 +56,7 @@ namespace UnityEngine
                 }
             }
             Physics(frame);
-            foreach (var go in destroying)
-            {
-                objects.Remove(go);
-                go.destroyed = true;
-            }
+            TakeOut(destroying.ToArray());
             destroying.Clear();
             if (sceneToLoad is not int index)
             {
@@ -74,11 +70,7 @@ namespace UnityEngine
         static void Load(int index)
         {
             var (name, build) = SceneManager.scenes[index];
-            foreach (var go in objects.Where(o => !o.kept).ToArray())
-            {
-                objects.Remove(go);
-                go.destroyed = true;
-            }
+            TakeOut(objects.Where(o => !o.kept).ToArray());
             touching.Clear();
             SceneManager.activeSceneName = name;
             build();
@@ -88,6 +80,15 @@ namespace UnityEngine
                 {
                     Send(script, "OnLevelWasLoaded");
                 }
+            }
+        }
+
+        static void TakeOut(GameObject[] gone)
+        {
+            foreach (var go in gone)
+            {
+                objects.Remove(go);
+                go.destroyed = true;
             }
         }
 
