@@ -35,14 +35,14 @@ public class birdMove : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         float distanceCourse = (speed * Time.deltaTime);
-        if (myCamera.transform.position.x + (myCamera.orthographicSize * 1.5) / 2 < transform.position.x)
+        if (isDirectionRight && myCamera.transform.position.x + (myCamera.orthographicSize * 1.5) / 2 < transform.position.x)
         {
             isDirectionRight = false;
             yPosition -= 50;
             scenarioGame.initInfosVisible(false);
         }
 
-        if(myCamera.transform.position.x - (myCamera.orthographicSize*1.5) / 2 > transform.position.x){
+        if(!isDirectionRight && myCamera.transform.position.x - (myCamera.orthographicSize*1.5) / 2 > transform.position.x){
             isDirectionRight = true;
             yPosition -= 50;
             scenarioGame.initInfosVisible(false);

@@ -123,6 +123,14 @@ public class GameTests
         Assert.False(Bird.isDirectionRight);
         Assert.Equal(430, Bird.transform.position.y);
         Assert.False(Shown("failed"));
+        // A long frame carries the bird past the edge by more than a step: it still drops once.
+        Bird.isDirectionRight = true;
+        Bird.transform.position = new Vector3(449, 430, 0);
+        Time.timeScale = 5;
+        Do("wait 1");
+        Time.timeScale = 1;
+        Do("wait 5");
+        Assert.Equal(380, Bird.transform.position.y);
     }
 
     [Fact]
