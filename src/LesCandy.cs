@@ -36,7 +36,7 @@ public class LesCandy : MonoBehaviour {
 
         // The height/width ratio picks scale, spacing and column range. E.g. 1080x1920 gives 1.78,
         // so scale 6.3, spacing 40, columns 1 to 13.
-        float tailleEcran = (float)iHeight * 1.0f / (float)iWidth * 1.0f;
+        float tailleEcran = (float)iHeight / iWidth;
 
         if (tailleEcran >= 1.7)
         {
@@ -105,26 +105,26 @@ public class LesCandy : MonoBehaviour {
                 switch (val)
                 {
                     case 0:
-                        candyColor = Instantiate(candyType1, position, Quaternion.identity) as GameObject;
+                        candyColor = Instantiate(candyType1, position, Quaternion.identity);
                     break;
 
                     case 1:
-                        candyColor = Instantiate(candyType2, position, Quaternion.identity) as GameObject;                        
+                        candyColor = Instantiate(candyType2, position, Quaternion.identity);                        
                     break;
 
                     case 2:
-                        candyColor = Instantiate(candyType3, position, Quaternion.identity) as GameObject;
+                        candyColor = Instantiate(candyType3, position, Quaternion.identity);
                     break;
 
                     case 3:
-                        candyColor = Instantiate(candyType4, position, Quaternion.identity) as GameObject;
+                        candyColor = Instantiate(candyType4, position, Quaternion.identity);
                     break;
 
                     case 4:
-                        candyColor = Instantiate(candyType5, position, Quaternion.identity) as GameObject;
+                        candyColor = Instantiate(candyType5, position, Quaternion.identity);
                     break;
                     default:
-                        candyColor = Instantiate(candyType1, position, Quaternion.identity) as GameObject;
+                        candyColor = Instantiate(candyType1, position, Quaternion.identity);
                         break;
                 }
 

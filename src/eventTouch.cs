@@ -43,7 +43,7 @@ public class eventTouch : MonoBehaviour {
                 hauteur = Screen.height;
 
                 echelle = 7;
-                float ratio = (hauteur * 1f) / (largeur * 1f);
+                float ratio = (float)hauteur / largeur;
                 if (ratio >= 1.7){
                     echelle = 6.3f;
                     largeurCollision = 1;
@@ -65,7 +65,7 @@ public class eventTouch : MonoBehaviour {
                 }
 
                 Vector3 temp = new Vector3(bird.transform.position.x,bird.transform.position.y, bird.transform.position.z);
-                myNewPlume = Instantiate(plumeObject,temp,Quaternion.identity) as GameObject;
+                myNewPlume = Instantiate(plumeObject,temp,Quaternion.identity);
 
                 BoxCollider2D myCollider = myNewPlume.GetComponent<BoxCollider2D>();
                 Vector2 temp2 = new Vector2(largeurCollision,5.6f);

@@ -22,7 +22,7 @@ public class plume : MonoBehaviour {
         hauteur = Screen.height;
 
         echelle = 7;
-        float ratio = (hauteur * 1f) / (largeur * 1f);
+        float ratio = (float)hauteur / largeur;
         if (ratio >= 1.7)
         {
             echelle = 6.3f;
@@ -45,7 +45,7 @@ public class plume : MonoBehaviour {
 	void Update () {
         //création de particules
         Vector3 temp = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-        GameObject myNewParticule = Instantiate(ParticuleObject,temp,Quaternion.identity) as GameObject;
+        GameObject myNewParticule = Instantiate(ParticuleObject,temp,Quaternion.identity);
 
         Transform myTransform = myNewParticule.GetComponent<Transform>();
         Vector3 temp2 = new Vector3(echelle,echelle,1);
