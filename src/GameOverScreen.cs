@@ -195,7 +195,6 @@ public class GameOverScreen : MonoBehaviour {
     string FindHighscorePositionAndSwitch()
     {
         string pos = string.Empty;
-        string temp = string.Empty;
 
         // recup highscore en cours
         int highscoreValue1 = PlayerPrefs.GetInt("highscore1value");
@@ -211,23 +210,19 @@ public class GameOverScreen : MonoBehaviour {
 
             // switch highscore5
             PlayerPrefs.SetInt("highscore5value", highscoreValue4);
-            temp = PlayerPrefs.GetString("HighscoreName4String");
-            PlayerPrefs.SetString("HighscoreName5String", temp);
+            PlayerPrefs.SetString("HighscoreName5String", PlayerPrefs.GetString("HighscoreName4String"));
             
             // switch highscore4
             PlayerPrefs.SetInt("highscore4value", highscoreValue3);
-            temp = PlayerPrefs.GetString("HighscoreName3String");
-            PlayerPrefs.SetString("HighscoreName4String", temp);
+            PlayerPrefs.SetString("HighscoreName4String", PlayerPrefs.GetString("HighscoreName3String"));
             
             // switch highscore3
             PlayerPrefs.SetInt("highscore3value", highscoreValue2);
-            temp = PlayerPrefs.GetString("HighscoreName2String");
-            PlayerPrefs.SetString("HighscoreName3String", temp);
+            PlayerPrefs.SetString("HighscoreName3String", PlayerPrefs.GetString("HighscoreName2String"));
             
             // switch highscore2
             PlayerPrefs.SetInt("highscore2value", highscoreValue1);
-            temp = PlayerPrefs.GetString("HighscoreName1String");
-            PlayerPrefs.SetString("HighscoreName2String", temp);
+            PlayerPrefs.SetString("HighscoreName2String", PlayerPrefs.GetString("HighscoreName1String"));
         }
 
         else if(currentLevel > highscoreValue2)
@@ -236,18 +231,15 @@ public class GameOverScreen : MonoBehaviour {
 
             // switch highscore5
             PlayerPrefs.SetInt("highscore5value", highscoreValue4);
-            temp = PlayerPrefs.GetString("HighscoreName4String");
-            PlayerPrefs.SetString("HighscoreName5String", temp);
+            PlayerPrefs.SetString("HighscoreName5String", PlayerPrefs.GetString("HighscoreName4String"));
 
             // switch highscore4
             PlayerPrefs.SetInt("highscore4value", highscoreValue3);
-            temp = PlayerPrefs.GetString("HighscoreName3String");
-            PlayerPrefs.SetString("HighscoreName4String", temp);
+            PlayerPrefs.SetString("HighscoreName4String", PlayerPrefs.GetString("HighscoreName3String"));
 
             // switch highscore3
             PlayerPrefs.SetInt("highscore3value", highscoreValue2);
-            temp = PlayerPrefs.GetString("HighscoreName2String");
-            PlayerPrefs.SetString("HighscoreName3String", temp);
+            PlayerPrefs.SetString("HighscoreName3String", PlayerPrefs.GetString("HighscoreName2String"));
         }
 
         else if (currentLevel > highscoreValue3)
@@ -256,13 +248,11 @@ public class GameOverScreen : MonoBehaviour {
 
             // switch highscore5
             PlayerPrefs.SetInt("highscore5value", highscoreValue4);
-            temp = PlayerPrefs.GetString("HighscoreName4String");
-            PlayerPrefs.SetString("HighscoreName5String", temp);
+            PlayerPrefs.SetString("HighscoreName5String", PlayerPrefs.GetString("HighscoreName4String"));
 
             // switch highscore4
             PlayerPrefs.SetInt("highscore4value", highscoreValue3);
-            temp = PlayerPrefs.GetString("HighscoreName3String");
-            PlayerPrefs.SetString("HighscoreName4String", temp);
+            PlayerPrefs.SetString("HighscoreName4String", PlayerPrefs.GetString("HighscoreName3String"));
         }
 
         else if (currentLevel > highscoreValue4)
@@ -271,8 +261,7 @@ public class GameOverScreen : MonoBehaviour {
 
             // switch highscore5
             PlayerPrefs.SetInt("highscore5value", highscoreValue4);
-            temp = PlayerPrefs.GetString("HighscoreName4String");
-            PlayerPrefs.SetString("HighscoreName5String", temp);            
+            PlayerPrefs.SetString("HighscoreName5String", PlayerPrefs.GetString("HighscoreName4String"));
         }
 
         else if (currentLevel > highscoreValue5)

@@ -128,9 +128,7 @@ public class LesCandy : MonoBehaviour {
                         break;
                 }
 
-              Transform tr = candyColor.GetComponent<Transform>();
-              Vector3 scaleChange = new Vector3(newScaleCandy, newScaleCandy, 1);
-              tr.localScale = scaleChange;
+              candyColor.transform.localScale = new Vector3(newScaleCandy, newScaleCandy, 1);
 
               // Every sweet must be counted here, because DecrementCandy declares the win when the
               // count reaches zero.

@@ -24,32 +24,27 @@ public class ManageSound : MonoBehaviour
     public void activeEffectDouble()
     {
         // Looked up on every call, so the named object must exist in the current scene.
-        AudioSource anotherAudioSource = GameObject.Find("soundDouble").GetComponent<AudioSource>();
-        anotherAudioSource.Play();
+        GameObject.Find("soundDouble").GetComponent<AudioSource>().Play();
     }
 
     public void activeEffectFailed()
     {
-        AudioSource anotherAudioSource = GameObject.Find("soundFailed").GetComponent<AudioSource>();
-        anotherAudioSource.Play();
+        GameObject.Find("soundFailed").GetComponent<AudioSource>().Play();
     }
 
     public void activeEffectCrash()
     {
-        AudioSource anotherAudioSource = GameObject.Find("soundCrash").GetComponent<AudioSource>();
-        anotherAudioSource.Play();
+        GameObject.Find("soundCrash").GetComponent<AudioSource>().Play();
     }
 
     public void activeEffectCandy()
     {
-        AudioSource anotherAudioSource = GameObject.Find("soundCandy").GetComponent<AudioSource>();
-        anotherAudioSource.Play();
+        GameObject.Find("soundCandy").GetComponent<AudioSource>().Play();
     }
 
     public void activeEffectPlume()
     {
-        AudioSource anotherAudioSource = GameObject.Find("soundPlume").GetComponent<AudioSource>();
-        anotherAudioSource.Play();
+        GameObject.Find("soundPlume").GetComponent<AudioSource>().Play();
     }
 
     public void activeMusic()

@@ -121,9 +121,8 @@ public class ScenarioGame : MonoBehaviour {
 
     void setLevelText(int level)
     {
-        string levelString = "LEVEL: " + level;
         levelText = GameObject.Find("LevelText").GetComponent<Text>();
-        levelText.text = levelString;
+        levelText.text = "LEVEL: " + level;
     }
 
     void setLevelBackground(int level)

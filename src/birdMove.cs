@@ -26,8 +26,7 @@ public class birdMove : MonoBehaviour {
         myCamera = Camera.main;
         xPosition = (myCamera.transform.position.x - myCamera.orthographicSize / 2)*0.8f ;
         yPosition = (myCamera.transform.position.y + myCamera.orthographicSize)*0.8f;
-        Vector3 temp = new Vector3(xPosition, yPosition, transform.position.z);
-        transform.position = temp;
+        transform.position = new Vector3(xPosition, yPosition, transform.position.z);
 
         setSpeed();
     }
@@ -56,8 +55,7 @@ public class birdMove : MonoBehaviour {
             anim.SetBool("Gauche", true);
             transform.Translate(-distanceCourse, 0, 0);
         }
-        Vector3 temp = new Vector3(transform.position.x,yPosition, transform.position.z);
-        transform.position = temp;
+        transform.position = new Vector3(transform.position.x,yPosition, transform.position.z);
             
         if(anim.GetCurrentAnimatorStateInfo(0).IsName("fin") && !isGameOver){
             isGameOver = true;

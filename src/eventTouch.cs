@@ -64,12 +64,10 @@ public class eventTouch : MonoBehaviour {
                     largeurCollision = 2.3f;
                 }
 
-                Vector3 temp = new Vector3(bird.transform.position.x,bird.transform.position.y, bird.transform.position.z);
-                myNewPlume = Instantiate(plumeObject,temp,Quaternion.identity);
+                myNewPlume = Instantiate(plumeObject,bird.transform.position,Quaternion.identity);
 
                 BoxCollider2D myCollider = myNewPlume.GetComponent<BoxCollider2D>();
-                Vector2 temp2 = new Vector2(largeurCollision,5.6f);
-                myCollider.size = temp2;
+                myCollider.size = new Vector2(largeurCollision,5.6f);
 
                 scenarioGame.setPlumeVisible(false);
                 manageSound.activeEffectPlume();

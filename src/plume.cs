@@ -44,12 +44,9 @@ public class plume : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
         //création de particules
-        Vector3 temp = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-        GameObject myNewParticule = Instantiate(ParticuleObject,temp,Quaternion.identity);
+        GameObject myNewParticule = Instantiate(ParticuleObject,transform.position,Quaternion.identity);
 
-        Transform myTransform = myNewParticule.GetComponent<Transform>();
-        Vector3 temp2 = new Vector3(echelle,echelle,1);
-        myTransform.localScale = temp2;
+        myNewParticule.transform.localScale = new Vector3(echelle,echelle,1);
 
         //histoire de suppression de la plume à une certaine distance
         if (myCamera.transform.position.y - myCamera.orthographicSize > transform.position.y)
