@@ -53,38 +53,38 @@ public class GameOverScreen : MonoBehaviour {
     void displayScore()
     {
         // highscore 1
-        string temp = PlayerPrefs.GetString("HighscoreName1String");
-        if (temp != string.Empty)
+        string value = PlayerPrefs.GetString("HighscoreName1String");
+        if (value != string.Empty)
         {
-            GameObject.Find("DisplayHighscore1").GetComponent<Text>().text = temp;
+            GameObject.Find("DisplayHighscore1").GetComponent<Text>().text = value;
         }
 
         // highscore 2
-        temp = PlayerPrefs.GetString("HighscoreName2String");
-        if (temp != string.Empty)
+        value = PlayerPrefs.GetString("HighscoreName2String");
+        if (value != string.Empty)
         {
-            GameObject.Find("DisplayHighscore2").GetComponent<Text>().text = temp;
+            GameObject.Find("DisplayHighscore2").GetComponent<Text>().text = value;
         }
 
         // highscore 3
-        temp = PlayerPrefs.GetString("HighscoreName3String");
-        if (temp != string.Empty)
+        value = PlayerPrefs.GetString("HighscoreName3String");
+        if (value != string.Empty)
         {
-            GameObject.Find("DisplayHighscore3").GetComponent<Text>().text = temp;
+            GameObject.Find("DisplayHighscore3").GetComponent<Text>().text = value;
         }
 
         // highscore 4
-        temp = PlayerPrefs.GetString("HighscoreName4String");
-        if (temp != string.Empty)
+        value = PlayerPrefs.GetString("HighscoreName4String");
+        if (value != string.Empty)
         {
-            GameObject.Find("DisplayHighscore4").GetComponent<Text>().text = temp;
+            GameObject.Find("DisplayHighscore4").GetComponent<Text>().text = value;
         }
         
         // highscore 5
-        temp = PlayerPrefs.GetString("HighscoreName5String");
-        if (temp != string.Empty)
+        value = PlayerPrefs.GetString("HighscoreName5String");
+        if (value != string.Empty)
         {
-            GameObject.Find("DisplayHighscore5").GetComponent<Text>().text = temp;
+            GameObject.Find("DisplayHighscore5").GetComponent<Text>().text = value;
         }
     }
 
@@ -97,43 +97,43 @@ public class GameOverScreen : MonoBehaviour {
         
         string highscoreName = GameObject.Find("HighscoreName").GetComponent<InputField>().text;
         currentLevel = PlayerPrefs.GetInt("BestLevelForLastSession");
-        string temp = highscoreName + " - " + currentLevel;
+        string entry = highscoreName + " - " + currentLevel;
 
-        string s = FindHighscorePositionAndSwitch();
-        string textValue = string.Empty;
+        string valueKey = FindHighscorePositionAndSwitch();
+        string nameKey = string.Empty;
 
         // Empty when the level beat no slot, in which case nothing is stored.
-        if (s != string.Empty)
+        if (valueKey != string.Empty)
         {
-            if (s == "highscore1value")
+            if (valueKey == "highscore1value")
             {
-                textValue = "HighscoreName1String";
+                nameKey = "HighscoreName1String";
             }
 
-            if (s == "highscore2value")
+            if (valueKey == "highscore2value")
             {
-                textValue = "HighscoreName2String";
+                nameKey = "HighscoreName2String";
             }            
 
-            if (s == "highscore3value")
+            if (valueKey == "highscore3value")
             {
-                textValue = "HighscoreName3String";
+                nameKey = "HighscoreName3String";
             }
 
-            if (s == "highscore4value")
+            if (valueKey == "highscore4value")
             {
-                textValue = "HighscoreName4String";
+                nameKey = "HighscoreName4String";
             }
 
-            if (s == "highscore5value")
+            if (valueKey == "highscore5value")
             {
-                textValue = "HighscoreName5String";
+                nameKey = "HighscoreName5String";
             }
 
             // Value key and name key share an index, e.g. highscore3value pairs with
             // HighscoreName3String.
-            PlayerPrefs.SetInt(s, currentLevel);
-            PlayerPrefs.SetString(textValue, temp);
+            PlayerPrefs.SetInt(valueKey, currentLevel);
+            PlayerPrefs.SetString(nameKey, entry);
         }
 
         refresh = true;

@@ -97,38 +97,38 @@ public class LesCandy : MonoBehaviour {
             for (int j = 1; j < iy; j++)
             {
                 // 0 to 4 selects one of the five prefabs, so the default case is never reached.
-                int val = UnityEngine.Random.Range(0, 5);
+                int candyIndex = UnityEngine.Random.Range(0, 5);
 
                 Vector3 position = new Vector3(transform.position.x + (i * posX), transform.position.y + j * posY, transform.position.z);
-                GameObject candyColor = null;
+                GameObject newCandy = null;
 
-                switch (val)
+                switch (candyIndex)
                 {
                     case 0:
-                        candyColor = Instantiate(candyType1, position, Quaternion.identity);
+                        newCandy = Instantiate(candyType1, position, Quaternion.identity);
                     break;
 
                     case 1:
-                        candyColor = Instantiate(candyType2, position, Quaternion.identity);                        
+                        newCandy = Instantiate(candyType2, position, Quaternion.identity);                        
                     break;
 
                     case 2:
-                        candyColor = Instantiate(candyType3, position, Quaternion.identity);
+                        newCandy = Instantiate(candyType3, position, Quaternion.identity);
                     break;
 
                     case 3:
-                        candyColor = Instantiate(candyType4, position, Quaternion.identity);
+                        newCandy = Instantiate(candyType4, position, Quaternion.identity);
                     break;
 
                     case 4:
-                        candyColor = Instantiate(candyType5, position, Quaternion.identity);
+                        newCandy = Instantiate(candyType5, position, Quaternion.identity);
                     break;
                     default:
-                        candyColor = Instantiate(candyType1, position, Quaternion.identity);
+                        newCandy = Instantiate(candyType1, position, Quaternion.identity);
                         break;
                 }
 
-              candyColor.transform.localScale = new Vector3(newScaleCandy, newScaleCandy, 1);
+              newCandy.transform.localScale = new Vector3(newScaleCandy, newScaleCandy, 1);
 
               // Every sweet must be counted here, because DecrementCandy declares the win when the
               // count reaches zero.

@@ -62,19 +62,19 @@ public class ScenarioGame : MonoBehaviour {
         backgroundWinPanel.SetActive(false);
 
         // Recuperation level sauvegarde.
-        int tempLevel = PlayerPrefs.GetInt("currentLevel");
+        int savedLevel = PlayerPrefs.GetInt("currentLevel");
         // 0 means the key is unset, and the level then stays 0.
-        if (tempLevel != 0)
+        if (savedLevel != 0)
         {
-            currentLevel = tempLevel;
+            currentLevel = savedLevel;
         }
 
         // Recuperation nb vies sauvegarde.
-        int tempLife = PlayerPrefs.GetInt("additionalLife");
+        int savedLife = PlayerPrefs.GetInt("additionalLife");
         // A stored 0 keeps the currentNbLife value set on the component.
-        if (tempLife != 0)
+        if (savedLife != 0)
         {
-            currentNbLife = tempLife;
+            currentNbLife = savedLife;
         }
 
         // Update nb vies et affichage.
@@ -129,20 +129,20 @@ public class ScenarioGame : MonoBehaviour {
     {
         manageBackground = GameObject.Find("ManageBackground").GetComponent<background>();
 
-        int newLevel = 0;
+        int selectedBackground = 0;
         
         // Levels 1 to 7 map directly. Above 7 the index is level/7, e.g. 8 gives 1, 14 and 20 give
         // 2.
         if (level > 7)
         {
-            newLevel = level / 7;
+            selectedBackground = level / 7;
         }
         else
         {
-            newLevel = level;
+            selectedBackground = level;
         }
 
-        manageBackground.setBackground(newLevel);
+        manageBackground.setBackground(selectedBackground);
     }
 
     public void IncrementCandy()

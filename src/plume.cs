@@ -9,7 +9,7 @@ public class plume : MonoBehaviour {
     private ScenarioGame scenarioGame;
     private bool candyDestroyed;
     private bool twoColumnsDestroyed;
-    private float tmpColumn;
+    private float firstColumnX;
     private Camera myCamera;
 
 	// Use this for initialization
@@ -17,7 +17,7 @@ public class plume : MonoBehaviour {
         myCamera = Camera.main;
         candyDestroyed = false;
         twoColumnsDestroyed = false;
-        tmpColumn = 999999.9f;
+        firstColumnX = 999999.9f;
         largeur = Screen.width;
         hauteur = Screen.height;
 
@@ -66,7 +66,7 @@ public class plume : MonoBehaviour {
             }
             candyDestroyed = false;
             twoColumnsDestroyed = false;
-            tmpColumn = 999999.9f;
+            firstColumnX = 999999.9f;
         }
 
         if (Time.deltaTime == 0)
@@ -84,12 +84,12 @@ public class plume : MonoBehaviour {
         || otherObj.gameObject.name == "candy5(Clone)")
         {
             candyDestroyed = true;
-            float tempCandy = otherObj.gameObject.transform.position.x;
+            float candyX = otherObj.gameObject.transform.position.x;
 
-            if(tmpColumn == 999999.9f){
-                tmpColumn = tempCandy;
+            if(firstColumnX == 999999.9f){
+                firstColumnX = candyX;
             }
-            if(tempCandy!=tmpColumn){
+            if(candyX!=firstColumnX){
                 twoColumnsDestroyed = true;
             }
         }
